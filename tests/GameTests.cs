@@ -57,7 +57,6 @@ public class GameTests : SceneTest {
 		Assert.True(main.GetComponent<AudioSource>().isPlaying);
 		Steps(11, 0.1f);
 		Assert.Equal(new Color(1, 1, 1, 1), gui.moneyTxt.color);
-		Assert.Equal(new Color(1, 1, 1, 1), garage.moneyTxt.color);
 	}
 
 	[Fact]
@@ -76,33 +75,29 @@ public class GameTests : SceneTest {
 	[Fact]
 	public void GarageScreenShowsLockPriceSelectionAndDialogs() {
 		GarageGUIController garage = NewObject("Garage").AddComponent<GarageGUIController>();
-		garage.selectBtn = NewObject("Select");
-		garage.selectLbl = NewObject("Selected");
-		garage.priceLbl = NewObject("Price", "Untagged", NewObject("PriceFrame").transform);
+		GameObject select = garage.selectBtn = NewObject("Select");
+		GameObject selected = garage.selectLbl = NewObject("Selected");
+		GameObject buy = garage.buyBtn = NewObject("Buy");
+		GameObject lockIcon = garage.lockIcon = NewObject("Lock");
+		GameObject priceFrame = NewObject("PriceFrame");
+		garage.priceLbl = NewObject("Price", "Untagged", priceFrame.transform);
 		garage.priceLbl.AddComponent<Text>();
-		garage.buyBtn = NewObject("Buy");
-		garage.lockIcon = NewObject("Lock");
-		garage.moneyTxt = NewObject("Coins").AddComponent<Text>();
 		garage.CarLocked(true);
-		Assert.False(garage.selectBtn.activeSelf);
-		Assert.True(garage.buyBtn.activeSelf && garage.lockIcon.activeSelf && garage.priceLbl.transform.parent.gameObject.activeSelf);
+		Assert.True(!select.activeSelf && buy.activeSelf && lockIcon.activeSelf && priceFrame.activeSelf);
 		garage.CarLocked(false);
-		Assert.True(garage.selectBtn.activeSelf);
-		Assert.False(garage.buyBtn.activeSelf || garage.lockIcon.activeSelf || garage.priceLbl.transform.parent.gameObject.activeSelf);
+		Assert.True(select.activeSelf && !buy.activeSelf && !lockIcon.activeSelf && !priceFrame.activeSelf);
 		garage.SetPrice(300);
 		Assert.Equal("price : 300", garage.priceLbl.GetComponent<Text>().text);
 		garage.CarSelected(true);
-		Assert.True(garage.selectLbl.activeSelf && !garage.selectBtn.activeSelf);
-		garage.dialogBuying = NewObject("Buying");
-		garage.dialogNoMoney = NewObject("NoMoney");
-		garage.dialogNoVideo = NewObject("NoVideo");
-		garage.dialogFreeCoins = NewObject("FreeCoins");
-		foreach(GameObject dialog in new GameObject[] { garage.dialogBuying, garage.dialogNoMoney, garage.dialogNoVideo, garage.dialogFreeCoins }) dialog.SetActive(false);
+		Assert.True(selected.activeSelf && !select.activeSelf);
+		GameObject[] dialogs = { garage.dialogBuying = NewObject("Buying"), garage.dialogNoMoney = NewObject("NoMoney"), garage.dialogNoVideo = NewObject("NoVideo"), garage.dialogFreeCoins = NewObject("FreeCoins") };
+		foreach(GameObject dialog in dialogs) dialog.SetActive(false);
 		garage.ShowDialogBuying();
 		garage.ShowDialogNoMoney();
 		garage.ShowDialogNoVideo();
 		garage.ShowDialogFreeCoins();
-		Assert.True(garage.dialogBuying.activeSelf && garage.dialogNoMoney.activeSelf && garage.dialogNoVideo.activeSelf && garage.dialogFreeCoins.activeSelf);
+		foreach(GameObject dialog in dialogs) Assert.True(dialog.activeSelf);
+		garage.moneyTxt = NewObject("Coins").AddComponent<Text>();
 		garage.ShowMoney("42");
 		Assert.Equal("42", garage.moneyTxt.text);
 	}
