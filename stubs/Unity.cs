@@ -147,7 +147,13 @@ namespace UnityEngine {
 		public void StartCoroutine(string methodName, object value = null) {
 			object steps;
 			Engine.Call(this, methodName, value, out steps);
-			StartCoroutine((IEnumerator)steps);
+			Routine r = new Routine { owner = this, steps = (IEnumerator)steps, coroutine = methodName };
+			Engine.routines.Add(r);
+			Engine.Resume(r);
+		}
+
+		public void StopCoroutine(string methodName) {
+			Engine.routines.RemoveAll(r => r.owner == this && r.coroutine == methodName);
 		}
 
 		public void StartCoroutine(IEnumerator routine) {
@@ -169,6 +175,7 @@ namespace UnityEngine {
 	class Routine {
 		public MonoBehaviour owner;
 		public string invoke;
+		public string coroutine;
 		public IEnumerator steps;
 		public double wakeAt;
 		public int frame;

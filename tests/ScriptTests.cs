@@ -211,7 +211,19 @@ public class ScriptTests : SceneTest {
 		panel.Show(false);
 		Steps(10, 0.1f);
 		Assert.Equal(Vector3.zero, panel.transform.localPosition);
-		Steps(10, 0.1f);
+		Steps(2, 0.1f);
+		Assert.True(panel.transform.localPosition.y > 0);
+		// Show(true) while it slides up, or while the hide waits, brings it down to stay
+		panel.Show(true);
+		Steps(6, 0.1f);
+		Assert.Equal(Vector3.zero, panel.transform.localPosition);
+		panel.Show(false);
+		Steps(5, 0.1f);
+		panel.Show(true);
+		Steps(20, 0.1f);
+		Assert.Equal(Vector3.zero, panel.transform.localPosition);
+		panel.Show(false);
+		Steps(20, 0.1f);
 		Assert.Equal(50f, panel.transform.localPosition.y, 3);
 	}
 

@@ -41,6 +41,8 @@ public class TranslatingPanel : MonoBehaviour {
 	public void Show(bool show) {
 		
 		if (show) {
+			StopCoroutine("HudRaceSetInactive");
+			isTranslateUp = false;
 			isTranslateDown = true;
 		} else {
 			StartCoroutine("HudRaceSetInactive");
@@ -50,6 +52,7 @@ public class TranslatingPanel : MonoBehaviour {
 	
 	IEnumerator HudRaceSetInactive () {
 		yield return new WaitForSeconds (delayBeforeHide);
+		isTranslateDown = false;
 		isTranslateUp = true;
 	}
 }
