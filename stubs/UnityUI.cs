@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's UI and event system, and the namespaces the scripts name by
-// `using` only (each holds one empty type so that it exists for another assembly).
+// Stand-in for the Unity engine's UI and event system.
 namespace UnityEngine.UI {
 	public class Text : Component {
 		public string text;
@@ -34,20 +33,5 @@ namespace UnityEngine.EventSystems {
 
 	public interface IPointerUpHandler {
 		void OnPointerUp(PointerEventData eventData);
-	}
-}
-
-namespace UnityEngine.Scripting {
-	public class PreserveAttribute : System.Attribute {
-	}
-}
-
-namespace UnityScript.Lang {
-	public class UnityBuiltins {
-	}
-}
-
-namespace DG.Tweening {
-	public class DOTween {
 	}
 }

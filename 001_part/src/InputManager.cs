@@ -1,10 +1,5 @@
 using System;
-using UnityScript.Lang;
 using UnityEngine;
-using UnityEngine.Scripting;
-using UnityEngine.UI;
-using Object = UnityEngine.Object;
-using Random = UnityEngine.Random;
 
 [Serializable]
 public class InputManager : MonoBehaviour
