@@ -16,13 +16,13 @@ public class Track : MonoBehaviour {
 	public SpriteRenderer completedCheckIcon;
 	public bool hideAfterComplete;
 
-	bool gameCompeted;
+	bool gameCompleted;
 
 	// Use this for initialization
 	void Start () {
 
 		if(PlayerPrefs.HasKey("AllTrack") && PlayerPrefs.GetInt("AllTrack")==1) {
-			gameCompeted = true;
+			gameCompleted = true;
 		}
 
 		if(checkpoints){
@@ -34,7 +34,7 @@ public class Track : MonoBehaviour {
 				completedCheckIcon.enabled = true;
 				// A finished track's start point is hidden only while "AllTrack" is not 1, and
 				// only when completedCheckIcon is assigned.
-				if(hideAfterComplete && !gameCompeted){
+				if(hideAfterComplete && !gameCompleted){
 					startPoint.gameObject.SetActive(false);
 				}
 			} else {

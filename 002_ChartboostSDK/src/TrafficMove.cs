@@ -7,7 +7,7 @@ public class TrafficMove : MonoBehaviour {
 	private float distance;
 	private Transform player;
 	private Transform myTrans;
-	private bool mrIsEnabled=true;
+	private bool isInRange=true;
 	
 	void Start () {
 		player = GameObject.FindGameObjectWithTag ("Player").transform;
@@ -18,17 +18,17 @@ public class TrafficMove : MonoBehaviour {
 		// Squared distances avoid a square root. Messages go out only when the car crosses the
 		// range edge, not every frame.
 		if ((player.position - myTrans.position).sqrMagnitude < maxRange*maxRange) {
-			if(!mrIsEnabled){
+			if(!isInRange){
 				SendMessage("Resume");
 				// The first child is shown only while the player is in range.
 				myTrans.GetChild(0).gameObject.SetActive(true);
-				mrIsEnabled=true;
+				isInRange=true;
 			}
 		} else {
-			if(mrIsEnabled){
+			if(isInRange){
 				SendMessage("Pause",600.0f);
 				myTrans.GetChild(0).gameObject.SetActive(false);
-				mrIsEnabled=false;
+				isInRange=false;
 			}
 		}
 	}

@@ -36,10 +36,9 @@ public class TuningController: MonoBehaviour {
 		colorSetting = null;
 		// Locked cars leave the colour panel hidden.
 		if(!car.GetComponent<CarLocked>().carLocked){
-			foreach (Transform Transform in car) {
-				if(Transform.gameObject.tag.Equals("Tuning")){
-					Transform tr = Transform;
-					foreach(Transform childT in tr){
+			foreach (Transform child in car) {
+				if(child.gameObject.tag.Equals("Tuning")){
+					foreach(Transform childT in child){
 						if(childT.GetComponent<ColorSetting>()){
 							colorPanel.gameObject.SetActive(true);
 							colorSetting = childT.GetComponent<ColorSetting>();
@@ -58,11 +57,10 @@ public class TuningController: MonoBehaviour {
 	/// </summary>
 	public void SetCurrentCarGame() {
 
-		Transform m1=GameObject.FindGameObjectWithTag ("Model").transform;
-		foreach (Transform Transform in m1) {
-			if(Transform.gameObject.tag.Equals("Tuning")){
-				Transform tr = Transform;
-				foreach(Transform childT in tr){
+		Transform model=GameObject.FindGameObjectWithTag ("Model").transform;
+		foreach (Transform child in model) {
+			if(child.gameObject.tag.Equals("Tuning")){
+				foreach(Transform childT in child){
 					if(childT.GetComponent<ColorSetting>()){
 						colorSetting = childT.GetComponent<ColorSetting>();
 						if(PlayerPrefs.HasKey("SelectedCarIndex")) {
