@@ -52,9 +52,9 @@ public class PlayerMoney : MonoBehaviour {
 
 		// When both controllers exist, only the general GUIController gets the initial display.
 		if(guiCtrl) {
-			guiCtrl.ShowMoney(preface + string.Empty + money);
+			guiCtrl.ShowMoney(preface + money);
 		} else if(garageGuiCtrl) {
-			garageGuiCtrl.ShowMoney(preface + string.Empty + money);
+			garageGuiCtrl.ShowMoney(preface + money);
 		}
 	}
 
@@ -67,10 +67,10 @@ public class PlayerMoney : MonoBehaviour {
 		money += _money;
 		SaveMoney();
 		if(guiCtrl) {
-			guiCtrl.ShowMoney(preface + string.Empty + money, new Color(1f, 0f, 0f, 0.5f));
+			guiCtrl.ShowMoney(preface + money, new Color(1f, 0f, 0f, 0.5f));
 		}
 		if(garageGuiCtrl) {
-			garageGuiCtrl.ShowMoney(preface + string.Empty + money, new Color(1f, 0f, 0f, 0.5f));
+			garageGuiCtrl.ShowMoney(preface + money, new Color(1f, 0f, 0f, 0.5f));
 		}
 		
 		if(withSound && sound) {

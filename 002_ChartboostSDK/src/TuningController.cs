@@ -76,7 +76,7 @@ public class TuningController: MonoBehaviour {
 	public void LoadConfig() {
 		// A car with no saved colour gets a random one, saved at once so it persists. With an
 		// empty carColors, 0 is saved and nothing is applied.
-		carColorInt = Random.Range(0, (colorSetting.carColors.Length));
+		carColorInt = Random.Range(0, colorSetting.carColors.Length);
 		if(PlayerPrefs.HasKey("CarColor"+carIndex)) {
 			carColorInt = PlayerPrefs.GetInt("CarColor"+carIndex);
 		} else {
